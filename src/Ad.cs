@@ -226,7 +226,7 @@ namespace Telretor.Platform
 				case InterstitialDisplaySettings.STATIC:
 				case InterstitialDisplaySettings.DYNAMIC:
 
-					if (counters.interstitial == Telretor.Settings.GetInterstitialFrequency())
+					if (counters.interstitial >= Telretor.Settings.GetInterstitialFrequency())
 					{
 						if (Available(Ad.Type.INTERSTITIAL))
 						{							

@@ -118,7 +118,7 @@ namespace Telretor.Platform.Tests
 		}
 
 		[Fact]
-		public void OnFinish_TellsFalseWhenTheInterstitialIsOffOrUnavailable ()
+		public void OnFinish_TellsFalseWhenTheInterstitialIsOffOrUnavailableAndShowsItOnceAvailable ()
 		{
 			Connect (new Ad.Settings { interstitial = { display = Ad.InterstitialDisplaySettings.NONE, frequency = 1 } });
 			var shown = new List<bool> ();
@@ -130,6 +130,13 @@ namespace Telretor.Platform.Tests
 
 			Assert.Equal (new[] { false, false }, shown);
 			Assert.Equal (1, Ad.counters.interstitial);
+
+			// Past its frequency, the next finish with one available shows it.
+			Ad.Fetch (Ad.Type.INTERSTITIAL);
+			Ad.OnFinish (shown.Add);
+
+			Assert.Equal (new[] { false, false, true }, shown);
+			Assert.Equal (0, Ad.counters.interstitial);
 		}
 
 		[Fact]
