@@ -64,9 +64,9 @@ namespace Telretor.Platform
 			public static void Update ()
 			{
 				FirebaseRemoteConfig.SetDefaults (parameters);
-				FirebaseRemoteConfig.FetchAsync (System.TimeSpan.Zero).ContinueWith (delegate (System.Threading.Tasks.Task state)
+				FirebaseRemoteConfig.FetchAsync (System.TimeSpan.Zero).ContinueWith (delegate (System.Threading.Tasks.Task task)
 				{
-					if (state.IsCompleted)
+					if (task.IsCompleted)
 					{
 						FirebaseRemoteConfig.ActivateFetched ();
 					}
