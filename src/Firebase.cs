@@ -43,7 +43,7 @@ namespace Telretor.Platform
 
 			public static double GetDouble (string key)
 			{
-				return (double)FirebaseRemoteConfig.GetValue (key).DoubleValue;
+				return FirebaseRemoteConfig.GetValue (key).DoubleValue;
 			}
 
 			public static float GetFloat (string key)
